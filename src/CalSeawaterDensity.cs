@@ -2,7 +2,7 @@ using System;
 
 namespace 函数库
 {
-    static class CalSeawaterDensity
+    public static class CalSeawaterDensity
     {
         public static double Cal(double t, double S)
         {

@@ -3,7 +3,7 @@ using System.Data;
 
 namespace 函数库
 {
-    static class OpenTideFile
+    public static class OpenTideFile
     {
         /// <summary>
         /// 读取 Excel 格式数据（Sheet1）到Table
