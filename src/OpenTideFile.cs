@@ -442,7 +442,7 @@ namespace 函数库
                     k = wwwas.ReadLine();
                     if (k == null)
                         break;
-                    if (k.Substring(2, 2) == "01")
+                    if (k.Substring(2, 4) == "0100")//日变为01的第一个小时，月份加1
                     {
                         temp4 = string.Format("{0:00}", (Int32.Parse(temp4) + 1));
                     }
