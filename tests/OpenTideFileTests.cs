@@ -7,8 +7,8 @@ namespace tests
 {
     public class OpenTideFileTests
     {
-        //写入临时文件后按type读取
-        internal static TideData[] read(double basedata, int type, params string[] lines)
+        //写入临时文件后按type读取（类型1见第一个测试）
+        static TideData[] read(double basedata, int type, params string[] lines)
         {
             string file = Path.GetTempFileName();
             File.WriteAllLines(file, lines);
@@ -31,7 +31,6 @@ namespace tests
 
         [Theory]
         [InlineData(0, "2011-08-31 08:30", 1234, 1, "2011-0831 12345678", "01 A 08:30  1234")]
-        [InlineData(1, "2011-08-31 08:30", 1234, 1, "D20110831", "0830,1234,,")]
         [InlineData(2, "2011-08-31 08:30", -1234, 1, "D20110831", "0830,1234,,")]
         [InlineData(3, "2011-08-31 08:30", 1234, 1, "1 1108310830 12340 0000 0000 0000 0000 0000 0000")]
         [InlineData(4, "2011-08-31 08:30", 1234, 1, "2011/08/31 08:30:00   25.10   30.00       12.3400")]
