@@ -69,7 +69,7 @@ namespace 函数库
                     k = wwwas.ReadLine();
                     if (k == null) //文件读完跳出当前的while循环
                         break;
-                    if ((k.Length < 18) && (k.Length > 10)) totalnum++;
+                    if ((k.Length != 18) && (k.Length > 10)) totalnum++;
                 }
             }
 
@@ -81,7 +81,7 @@ namespace 函数库
                     k = wwwas.ReadLine();
                     if (k == null) //文件读完跳出当前的while循环
                         break;
-                    if (k.Substring(0, 1) != "D") totalnum++;
+                    if ((k.Length > 0) && (k.Substring(0, 1) != "D")) totalnum++;
                 }
             }
 
@@ -121,7 +121,7 @@ namespace 函数库
                     k = wwwas.ReadLine();
                     if (k == null) //文件读完跳出当前的while循环
                         break;
-                    totalnum++;
+                    if (k.Length > 0) totalnum++;
                 }
                 totalnum--;
             }
@@ -134,7 +134,7 @@ namespace 函数库
                     k = wwwas.ReadLine();
                     if (k == null) //文件读完跳出当前的while循环
                         break;
-                    totalnum++;
+                    if (k.Length > 0) totalnum++;
                 }
                 totalnum--;
             }
@@ -147,7 +147,7 @@ namespace 函数库
                     k = wwwas.ReadLine();
                     if (k == null) //文件读完跳出当前的while循环
                         break;
-                    if ((k.Length > 56) || (k.Length == 8)) ;//TG无效
+                    if ((k.Length > 56) || (k.Length == 8) || (k.Length == 0)) ;//TG无效
                     else totalnum++;
                 }
             }
@@ -222,13 +222,13 @@ namespace 函数库
                 k = wwwas.ReadLine();
                 while (k != null)
                 {
-                    if (k.Substring(0, 1) == "D") //新一天
+                    if ((k.Length > 0) && (k.Substring(0, 1) == "D")) //新一天
                     {
                         year = string.Format("{0:0000}", k.Substring(1, 4));
                         month = string.Format("{0:00}", k.Substring(5, 2));
                         day = string.Format("{0:00}", k.Substring(7, 2));
                     }
-                    else
+                    else if (k.Length > 0)
                     {
                         strsf = k.Split(c = new char[] { ',' }); //split弹出类型为string[]
                         if (strsf.Length == 2)//只有一组数据，不存在渡过基准的问题
@@ -330,6 +330,7 @@ namespace 函数库
                             System.Windows.Forms.MessageBox.Show(temp,
                                 "错误", System.Windows.Forms.MessageBoxButtons.OK,
                                 System.Windows.Forms.MessageBoxIcon.Error);
+                            wwwas.Close();
                             return;
                         }
                     }
@@ -390,6 +391,11 @@ namespace 函数库
                 k = wwwas.ReadLine();
                 while (k != null)
                 {
+                    if (k.Length == 0)//空行
+                    {
+                        k = wwwas.ReadLine();
+                        continue;
+                    }
                     onetide[totalnum] = new TideData();
                     strsf = k.Split(c = new char[] { ',' });
                     onetide[totalnum].type = type;
@@ -418,7 +424,7 @@ namespace 函数库
                 k = wwwas.ReadLine();
                 while (k != null)
                 {
-                    if (k.Substring(0, 2) != "22")//渡过每个文件开始的时间序
+                    if ((k.Length < 2) || (k.Substring(0, 2) != "22"))//渡过每个文件开始的时间序及空行
                     {
                         k = wwwas.ReadLine();
                         continue;
@@ -442,9 +448,11 @@ namespace 函数库
                     k = wwwas.ReadLine();
                     if (k == null)
                         break;
-                    if (k.Substring(2, 4) == "0100")//日变为01的第一个小时，月份加1
+                    if ((k.Length > 5) && (k.Substring(2, 4) == "0100"))//日变为01的第一个小时，月份加1
                     {
-                        temp4 = string.Format("{0:00}", (Int32.Parse(temp4) + 1));
+                        temp4 = string.Format("{0:00}", (Int32.Parse(temp4) % 12 + 1));
+                        if (temp4 == "01")//跨年，年份加1
+                            temp3 = (Int32.Parse(temp3) + 1).ToString();
                     }
                 }
             }//TGSeba
@@ -459,7 +467,7 @@ namespace 函数库
                 k = wwwas.ReadLine();
                 while (k != null)
                 {
-                    if (k.Length > 56)//TG无效
+                    if ((k.Length > 56) || (k.Length == 0))//TG无效及空行
                     {
                         k = wwwas.ReadLine();
                         continue;
@@ -497,6 +505,7 @@ namespace 函数库
                     k = wwwas.ReadLine();
                 }
             }//TG-Flunker
+            wwwas.Close();
 
         }//opendata
     }

@@ -389,7 +389,7 @@ namespace 函数库
                             return 1;
                         }
                     } //实际数据1存在
-                    else //实际数据1不存在
+                    else if (d_data2 != -9999)//实际数据1不存在，实际数据2存在
                     {
                         d_data = d_data2 + this.d_dif1to2 - d_zero;
                         i_quality = 1;
@@ -477,11 +477,16 @@ namespace 函数库
                             return 1;
                         }
                     } //实际数据1存在
-                    else //实际数据1不存在
+                    else if (d_data2 != -9999)//实际数据1不存在，实际数据2存在
                     {
                         d_data = -d_zero - (d_data2 - this.d_dif1to2);
                         i_quality = 1;
                         return 1;//质量为1，代表用实际水位数据
+                    }
+                    else //没有数据
+                    {
+                        i_quality = -1;
+                        return -1;//无数据
                     }
                 } //i_num==2
                 if (i_num == 3)

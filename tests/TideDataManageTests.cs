@@ -43,6 +43,10 @@ namespace tests
             Assert.Same(tide[1], tideout[1]);
             Assert.Equal(0, tideout[2].quality);//间隔超过一小时
             Assert.Same(tide[2], tideout[15]);
+
+            //末个时刻不超过最后一个数据，不外推
+            TideDataManage.interpolation(new TideData[] { tide[0], point("2011-08-31 10:12", 10) }, 5, out tideout);
+            Assert.Equal(2, tideout.Length);
         }
 
         [Fact]

@@ -12,7 +12,9 @@ namespace tests
         [InlineData(1, 2, 100, 96, -9999, 0, 90)]
         [InlineData(1, 3, 100, 99, 95, 0, 90)]
         [InlineData(1, 3, -9999, -9999, -9999, -1, -9999)]
+        [InlineData(1, 2, -9999, -9999, -9999, -1, -9999)]
         [InlineData(2, 2, -9999, 101, -9999, 1, -110)]
+        [InlineData(2, 2, -9999, -9999, -9999, -1, -9999)]
         [InlineData(5, 1, 100, -9999, -9999, 1, 90)]
         public void cal_tide_height_and_quality(int type, int num, double data1, double data2, double data3,
             int quality, double data)
