@@ -13,17 +13,18 @@ namespace 函数库
             DateTime dtBegin = tide[0].datetime, dtEnd = tide[tide.Length - 1].datetime;
             long sectors, remain1, remain, num;
 
-            sectors = Math.DivRem((long)((dtEnd - dtBegin).TotalMinutes)
-                - (interval - (dtBegin.Hour * 60 + dtBegin.Minute) % interval) % interval, interval, out remain1);
+            num = dtBegin.Hour * 60 + dtBegin.Minute;
+
+            num = Math.DivRem(num, interval, out remain);
+
+            sectors = Math.DivRem((long)((dtEnd - dtBegin).TotalMinutes) - (interval - remain) % interval,
+                interval, out remain1);
             //总数据数，从取整后的第一个时刻算起
 
             sectors++;
 
             tideout = new TideData[sectors];
 
-            num = dtBegin.Hour * 60 + dtBegin.Minute;
-
-            num = Math.DivRem(num, interval, out remain);
             tideout[0] = new TideData();
             if (remain == 0)
             {
