@@ -54,7 +54,7 @@ namespace 函数库
             int i;
             string k;
             string year = "", month = "", day = "";
-            System.IO.StreamReader wwwas = new System.IO.StreamReader(readfilename);
+            System.IO.StreamReader reader = new System.IO.StreamReader(readfilename);
             totalnum = 0;
             year = "";
             month = "";
@@ -66,7 +66,7 @@ namespace 函数库
             {
                 while (true)
                 {
-                    k = wwwas.ReadLine();
+                    k = reader.ReadLine();
                     if (k == null) //文件读完跳出当前的while循环
                         break;
                     if ((k.Length != 18) && (k.Length > 10)) totalnum++;
@@ -78,7 +78,7 @@ namespace 函数库
             {
                 while (true)
                 {
-                    k = wwwas.ReadLine();
+                    k = reader.ReadLine();
                     if (k == null) //文件读完跳出当前的while循环
                         break;
                     if ((k.Length > 0) && (k.Substring(0, 1) != "D")) totalnum++;
@@ -90,7 +90,7 @@ namespace 函数库
             {
                 while (true)
                 {
-                    k = wwwas.ReadLine();
+                    k = reader.ReadLine();
                     if (k == null) //文件读完跳出当前的while循环
                         break;
                     if (k.Length > 45) totalnum++;
@@ -102,7 +102,7 @@ namespace 函数库
             {
                 while (true)
                 {
-                    k = wwwas.ReadLine();
+                    k = reader.ReadLine();
                     if (k == null) //文件读完跳出当前的while循环
                         break;
                     if (k.Length < 5)
@@ -118,7 +118,7 @@ namespace 函数库
             {
                 while (true)
                 {
-                    k = wwwas.ReadLine();
+                    k = reader.ReadLine();
                     if (k == null) //文件读完跳出当前的while循环
                         break;
                     if (k.Length > 0) totalnum++;
@@ -131,7 +131,7 @@ namespace 函数库
             {
                 while (true)
                 {
-                    k = wwwas.ReadLine();
+                    k = reader.ReadLine();
                     if (k == null) //文件读完跳出当前的while循环
                         break;
                     if (k.Length > 0) totalnum++;
@@ -144,14 +144,14 @@ namespace 函数库
             {
                 while (true)
                 {
-                    k = wwwas.ReadLine();
+                    k = reader.ReadLine();
                     if (k == null) //文件读完跳出当前的while循环
                         break;
                     if ((k.Length > 56) || (k.Length == 8) || (k.Length == 0)) ;//TG无效
                     else totalnum++;
                 }
             }
-            wwwas.Close();
+            reader.Close();
 
             for (i = 0; i < onetide.Length; i++)
             {
@@ -168,7 +168,7 @@ namespace 函数库
                     onetide = new TideData[totalnum*10];
                 else
                     onetide = new TideData[totalnum];
-            wwwas = new System.IO.StreamReader(readfilename);
+            reader = new System.IO.StreamReader(readfilename);
             totalnum = 0;
             num = 0;
             string temp, temp1, temp3, temp4;
@@ -180,7 +180,7 @@ namespace 函数库
             //缺省类型
             if (type == 0)
             {
-                k = wwwas.ReadLine();
+                k = reader.ReadLine();
                 while (k != null) 
                 {
                     onetide[totalnum] = new TideData();
@@ -210,7 +210,7 @@ namespace 函数库
                         onetide[totalnum].cal_tide();
                         totalnum++;
                     }
-                    k = wwwas.ReadLine();
+                    k = reader.ReadLine();
                     num++;
                 }//while
             }//T202-缺省
@@ -219,7 +219,7 @@ namespace 函数库
             //路灯类型
             if ((type == 1) || (type == 2))
             {
-                k = wwwas.ReadLine();
+                k = reader.ReadLine();
                 while (k != null)
                 {
                     if ((k.Length > 0) && (k.Substring(0, 1) == "D")) //新一天
@@ -300,7 +300,7 @@ namespace 函数库
                         onetide[totalnum].cal_tide();
                         totalnum++;
                     }
-                    k = wwwas.ReadLine();
+                    k = reader.ReadLine();
                     num++;
                 }
             }//T202-路灯类型
@@ -311,7 +311,7 @@ namespace 函数库
                 int lengthnow;
                 string strSW15 = "";
                 lengthnow = 0;
-                k = wwwas.ReadLine();
+                k = reader.ReadLine();
                 while (k != null)
                 {
                     lengthnow++;
@@ -330,7 +330,7 @@ namespace 函数库
                             System.Windows.Forms.MessageBox.Show(temp,
                                 "错误", System.Windows.Forms.MessageBoxButtons.OK,
                                 System.Windows.Forms.MessageBoxIcon.Error);
-                            wwwas.Close();
+                            reader.Close();
                             return;
                         }
                     }
@@ -351,19 +351,19 @@ namespace 函数库
                         totalnum++;
 
                     }
-                    k = wwwas.ReadLine();
+                    k = reader.ReadLine();
                     num++;
                 }
             }//sw15-a RCB01
             // sw15-a 
             if (type == 4)
             {
-                k = wwwas.ReadLine();
+                k = reader.ReadLine();
                 while (k != null)
                 {
                     if ((k.Length < 5) || (k.Substring(4, 1) != "/"))
                     {
-                        k = wwwas.ReadLine();
+                        k = reader.ReadLine();
                         continue;
                     }
                     onetide[totalnum] = new TideData();
@@ -379,7 +379,7 @@ namespace 函数库
                     onetide[totalnum].zero = basedata;
                     onetide[totalnum].cal_tide();
                     totalnum++;
-                    k = wwwas.ReadLine();
+                    k = reader.ReadLine();
                     num++;
                 }
             }//sw15-a 
@@ -387,13 +387,13 @@ namespace 函数库
             //TG-mm
             if (type == 5)
             {
-                k = wwwas.ReadLine();
-                k = wwwas.ReadLine();
+                k = reader.ReadLine();
+                k = reader.ReadLine();
                 while (k != null)
                 {
                     if (k.Length == 0)//空行
                     {
-                        k = wwwas.ReadLine();
+                        k = reader.ReadLine();
                         continue;
                     }
                     onetide[totalnum] = new TideData();
@@ -410,7 +410,7 @@ namespace 函数库
                     onetide[totalnum].zero = basedata;
                     onetide[totalnum].cal_tide();
                     totalnum++;
-                    k = wwwas.ReadLine();
+                    k = reader.ReadLine();
                     num++;
                 }
             }//TG-mm
@@ -418,15 +418,15 @@ namespace 函数库
             //TGSeba
             if (type == 6)
             {
-                k = wwwas.ReadLine();
+                k = reader.ReadLine();
                 temp3 = k.Substring(36, 4);
                 temp4 = k.Substring(40, 2);
-                k = wwwas.ReadLine();
+                k = reader.ReadLine();
                 while (k != null)
                 {
                     if ((k.Length < 2) || (k.Substring(0, 2) != "22"))//渡过每个文件开始的时间序及空行
                     {
-                        k = wwwas.ReadLine();
+                        k = reader.ReadLine();
                         continue;
                     }
                     for (num = 0; num < 12; num++)
@@ -445,7 +445,7 @@ namespace 函数库
                         onetide[totalnum * 12 + num].cal_tide();
                     }
                     totalnum++;
-                    k = wwwas.ReadLine();
+                    k = reader.ReadLine();
                     if (k == null)
                         break;
                     if ((k.Length > 5) && (k.Substring(2, 4) == "0100"))//日变为01的第一个小时，月份加1
@@ -464,12 +464,12 @@ namespace 函数库
                 temp = "32";
                 temp1 = "00";
                 tem = 0;
-                k = wwwas.ReadLine();
+                k = reader.ReadLine();
                 while (k != null)
                 {
                     if ((k.Length > 56) || (k.Length == 0))//TG无效及空行
                     {
-                        k = wwwas.ReadLine();
+                        k = reader.ReadLine();
                         continue;
                     }
                     if (k.Length == 8)//TG日期判别位
@@ -477,7 +477,7 @@ namespace 函数库
                         temp3 = k.Substring(0, 4);
                         temp4 = k.Substring(4, 2);
                         temp = k.Substring(6, 2);
-                        k = wwwas.ReadLine();
+                        k = reader.ReadLine();
                         continue;
                     }
                     if (k.Substring(2, 1) == "H")
@@ -502,10 +502,10 @@ namespace 函数库
                         onetide[totalnum * 10 + num].cal_tide();
                     }
                     totalnum++;
-                    k = wwwas.ReadLine();
+                    k = reader.ReadLine();
                 }
             }//TG-Flunker
-            wwwas.Close();
+            reader.Close();
 
         }//opendata
     }
