@@ -174,7 +174,6 @@ namespace 函数库
             string temp, temp1, temp3, temp4;
             int j = 0;
             int tem;
-            char[] c;
 
 
             //缺省类型
@@ -188,7 +187,7 @@ namespace 函数库
                     onetide[totalnum].num = 1;
                     onetide[totalnum].index = num;
 
-                    strsf = k.Split(c = new char[] { ' ' });
+                    strsf = k.Split(new char[] { ' ' });
 
                     if (k.Length == 18)
                     {
@@ -230,7 +229,7 @@ namespace 函数库
                     }
                     else if (k.Length > 0)
                     {
-                        strsf = k.Split(c = new char[] { ',' }); //split弹出类型为string[]
+                        strsf = k.Split(new char[] { ',' }); //split弹出类型为string[]
                         if (strsf.Length == 2)//只有一组数据，不存在渡过基准的问题
                         {
                             j = 1;
@@ -315,7 +314,7 @@ namespace 函数库
                 while (k != null)
                 {
                     lengthnow++;
-                    strsf = k.Split(c = new char[] { ' ' });
+                    strsf = k.Split(new char[] { ' ' });
                     if (k.Length == 39)
                     {
                         if (strSW15 == "")
@@ -397,7 +396,7 @@ namespace 函数库
                         continue;
                     }
                     onetide[totalnum] = new TideData();
-                    strsf = k.Split(c = new char[] { ',' });
+                    strsf = k.Split(new char[] { ',' });
                     onetide[totalnum].type = type;
                     onetide[totalnum].num = 1;
                     onetide[totalnum].index = num;
