@@ -171,9 +171,9 @@ namespace 函数库
             reader = new System.IO.StreamReader(readfilename);
             totalnum = 0;
             num = 0;
-            string temp, temp1, temp3, temp4;
+            string temp, hour;
             int j = 0;
-            int tem;
+            int minute;
 
 
             //缺省类型
@@ -418,8 +418,8 @@ namespace 函数库
             if (type == 6)
             {
                 k = reader.ReadLine();
-                temp3 = k.Substring(36, 4);
-                temp4 = k.Substring(40, 2);
+                year = k.Substring(36, 4);
+                month = k.Substring(40, 2);
                 k = reader.ReadLine();
                 while (k != null)
                 {
@@ -434,8 +434,8 @@ namespace 函数库
                         onetide[totalnum * 12 + num].type = type;
                         onetide[totalnum * 12 + num].num = 1;
                         onetide[totalnum * 12 + num].index = totalnum * 12 + num;
-                        onetide[totalnum * 12 + num].year = temp3;
-                        onetide[totalnum * 12 + num].month = temp4;
+                        onetide[totalnum * 12 + num].year = year;
+                        onetide[totalnum * 12 + num].month = month;
                         onetide[totalnum * 12 + num].day = k.Substring(2, 2);
                         onetide[totalnum * 12 + num].hour = k.Substring(4, 2);
                         onetide[totalnum * 12 + num].min = string.Format("{0:00}",num*5);
@@ -449,20 +449,20 @@ namespace 函数库
                         break;
                     if ((k.Length > 5) && (k.Substring(2, 4) == "0100"))//日变为01的第一个小时，月份加1
                     {
-                        temp4 = string.Format("{0:00}", (Int32.Parse(temp4) % 12 + 1));
-                        if (temp4 == "01")//跨年，年份加1
-                            temp3 = (Int32.Parse(temp3) + 1).ToString();
+                        month = string.Format("{0:00}", (Int32.Parse(month) % 12 + 1));
+                        if (month == "01")//跨年，年份加1
+                            year = (Int32.Parse(year) + 1).ToString();
                     }
                 }
             }//TGSeba
             //TG-Flunker
             if (type == 7)
             {
-                temp3 = "0000";
-                temp4 = "13";
-                temp = "32";
-                temp1 = "00";
-                tem = 0;
+                year = "0000";
+                month = "13";
+                day = "32";
+                hour = "00";
+                minute = 0;
                 k = reader.ReadLine();
                 while (k != null)
                 {
@@ -473,16 +473,16 @@ namespace 函数库
                     }
                     if (k.Length == 8)//TG日期判别位
                     {
-                        temp3 = k.Substring(0, 4);
-                        temp4 = k.Substring(4, 2);
-                        temp = k.Substring(6, 2);
+                        year = k.Substring(0, 4);
+                        month = k.Substring(4, 2);
+                        day = k.Substring(6, 2);
                         k = reader.ReadLine();
                         continue;
                     }
                     if (k.Substring(2, 1) == "H")
                     {
-                        temp1 = k.Substring(0, 2);
-                        tem = 0;
+                        hour = k.Substring(0, 2);
+                        minute = 0;
                     }
                     for (num = 0; num < 10; num++)
                     {
@@ -490,14 +490,14 @@ namespace 函数库
                         onetide[totalnum * 10 + num].type = type;
                         onetide[totalnum * 10 + num].num = 1;
                         onetide[totalnum * 10 + num].index = totalnum * 10 + num;
-                        onetide[totalnum * 10 + num].year = temp3;
-                        onetide[totalnum * 10 + num].month = temp4;
-                        onetide[totalnum * 10 + num].day = temp;
-                        onetide[totalnum * 10 + num].hour = temp1;
-                        onetide[totalnum * 10 + num].min = string.Format("{0:00}", tem);
+                        onetide[totalnum * 10 + num].year = year;
+                        onetide[totalnum * 10 + num].month = month;
+                        onetide[totalnum * 10 + num].day = day;
+                        onetide[totalnum * 10 + num].hour = hour;
+                        onetide[totalnum * 10 + num].min = string.Format("{0:00}", minute);
                         onetide[totalnum * 10 + num].data1 = double.Parse(k.Substring(num * 5 + 4, 5));
                         onetide[totalnum * 10 + num].zero = basedata;
-                        tem++;
+                        minute++;
                         onetide[totalnum * 10 + num].cal_tide();
                     }
                     totalnum++;
