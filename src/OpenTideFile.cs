@@ -172,7 +172,7 @@ namespace 函数库
             totalnum = 0;
             num = 0;
             string temp, hour;
-            int j = 0;
+            int groups = 0;
             int minute;
 
 
@@ -232,24 +232,24 @@ namespace 函数库
                         strsf = k.Split(new char[] { ',' }); //split弹出类型为string[]
                         if (strsf.Length == 2)//只有一组数据，不存在渡过基准的问题
                         {
-                            j = 1;
+                            groups = 1;
                         }
                         else
                             if (strsf.Length == 3)//只有两组数据
                             {
                                 if (strsf[2] == "")
-                                    j = 1;
+                                    groups = 1;
                                 else
-                                    j = 2;
+                                    groups = 2;
                             }
                             else
                             {
                                 if ((strsf[2] == "") && (strsf[3] == ""))
-                                    j = 1;//1组数据
+                                    groups = 1;//1组数据
                                 if ((strsf[2] != "") && (strsf[3] == ""))
-                                    j = 2;//2组数据
+                                    groups = 2;//2组数据
                                 if (strsf[3] != "")
-                                    j = 3;//3组数据
+                                    groups = 3;//3组数据
                             }
                         onetide[totalnum] = new TideData();
                         onetide[totalnum].type = type;
@@ -260,7 +260,7 @@ namespace 函数库
                         onetide[totalnum].hour = string.Format("{0:00}", strsf[0].Substring(0, 2));
                         onetide[totalnum].min = string.Format("{0:00}", strsf[0].Substring(2, 2));
 
-                        if (j == 1)
+                        if (groups == 1)
                         {
                             onetide[totalnum].num = 1;
                             temp = strsf[1];
@@ -268,7 +268,7 @@ namespace 函数库
                                 onetide[totalnum].data1 = double.Parse(temp);
                         }
 
-                        if (j == 2)
+                        if (groups == 2)
                         {
                             onetide[totalnum].num = 2;
                             temp = strsf[1];
@@ -279,7 +279,7 @@ namespace 函数库
                                 onetide[totalnum].data2 = double.Parse(temp);
                         }
 
-                        if (j == 3)
+                        if (groups == 3)
                         {
                             onetide[totalnum].num = 3;
                             temp = strsf[1];
