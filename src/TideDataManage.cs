@@ -83,7 +83,7 @@ namespace 函数库
         public static string DataFileInfo(string DataFileName)
         {
             string[] strData = null;
-            int i; string strBeginEndData, strCitycode, strPlace;
+            int i; string strBeginEndDate, strCitycode, strPlace;
             System.IO.StreamReader sR = new System.IO.StreamReader(DataFileName, Encoding.Default);
             strData = sR.ReadToEnd().Replace("\r", "").Split('\n');
             sR.Close();
@@ -96,9 +96,9 @@ namespace 函数库
                     if (strData[i].Substring(0, 1) == "$")
                         break;
                 }
-                string strEindDay = strData[i - 1].Substring(5, 2);
-                strBeginEndData = (strData[0].Substring(strData[0].Length - 4, 4) + strData[3].Substring(6, 2)
-                    + strEindDay);
+                string strEndDay = strData[i - 1].Substring(5, 2);
+                strBeginEndDate = (strData[0].Substring(strData[0].Length - 4, 4) + strData[3].Substring(6, 2)
+                    + strEndDay);
 
                 strCitycode = strData[0].Substring(0, 3);
                 //获取城市代码
@@ -108,7 +108,7 @@ namespace 函数库
             {
                 return "0";
             }
-            return "1" + strCitycode + strBeginEndData + strPlace;
+            return "1" + strCitycode + strBeginEndDate + strPlace;
         }
 
         #endregion
